@@ -360,7 +360,7 @@ namespace BririRa.Scadenze
             if (unita is Unita.Mesi or Unita.Anni)
             {
                 // Mesi/anni: richiede la politica esplicita (non definito -> non supportato).
-                if (p.Mesi == MesiCivili.NonDefinito)
+                if (p.Mesi == PoliticaMesi.NonDefinito)
                     return No("Politica " + p.Chiave + ": computo a mesi/anni non definito (nessuna conversione in giorni).");
                 if (giorniLiberi)
                     return No("Mesi/anni a giorni liberi: combinazione non supportata dal motore.");

@@ -131,7 +131,7 @@ public sealed class Scadenzario
                     TipoVincolo.DataFissa => TipoProposta.DataPrescritta,
                     TipoVincolo.VincoloDiFase => TipoProposta.VincoloDiFase,
                     TipoVincolo.AdempimentoImmediato or TipoVincolo.MonitoraggioDecisione => TipoProposta.Monitoraggio,
-                    _ => cr.Obbligato ? TipoProposta.PreclusioneProbabile : TipoProposta.TerminePossibile,
+                    _ => cr.Obbligato == SoggettoObbligato.Parte ? TipoProposta.PreclusioneProbabile : TipoProposta.TerminePossibile,
                 },
                 Obbligato = cr.Obbligato,
                 RegolaId = cr.RegolaSuggerita,
@@ -675,7 +675,7 @@ public sealed class Scadenzario
                 if (p is null)
                 {
                     p = new Proposta { Id = id, ChiaveArchivio = rif.ChiaveArchivio, Rg = rif.Rg, Attivita = r.Titolo,
-                        Tipo = r.Obbligato ? TipoProposta.PreclusioneProbabile : TipoProposta.TerminePossibile,
+                        Tipo = r.Obbligato == SoggettoObbligato.Parte ? TipoProposta.PreclusioneProbabile : TipoProposta.TerminePossibile,
                         RegolaId = r.Id, Obbligato = r.Obbligato,
                         EventiIds = new() { ev.Id }, Evidenze = ev.Evidenze.ToList() };
                     Annota(p, utente, "proposta dall'udienza", $"{u.Data:dd/MM/yyyy}: {u.Testo}");
@@ -744,7 +744,7 @@ public sealed class Scadenzario
         var p = new Proposta
         {
             Id = id, ChiaveArchivio = rif.ChiaveArchivio, Rg = rif.Rg, Attivita = regola.Titolo,
-            Tipo = regola.Obbligato ? TipoProposta.PreclusioneProbabile : TipoProposta.TerminePossibile,
+            Tipo = regola.Obbligato == SoggettoObbligato.Parte ? TipoProposta.PreclusioneProbabile : TipoProposta.TerminePossibile,
             RegolaId = regola.Id, Obbligato = regola.Obbligato,
             EventiIds = new() { ev.Id }, Evidenze = ev.Evidenze.ToList(),
         };

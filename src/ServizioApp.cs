@@ -30,7 +30,7 @@ public sealed class ServizioApp
         // A blank user falls back to the operating-system user name.
         Utente = string.IsNullOrWhiteSpace(utente) ? Environment.UserName : utente.Trim();
         Aut = new UtenteUnico(Utente);
-        Catalogo = Catalogo.Carica(FileCatalogo, giustizia: false);
+        Catalogo = Catalogo.Carica(FileCatalogo, consentiDimostrative: false);
         int aggiunte = Catalogo.Integra(sistema == Sistema.Ptt
             ? CatalogoIniziale.Tributario() : CatalogoCivile.Civile());
         Archivio = ArchivioScadenze.Carica(FileArchivio);
@@ -90,7 +90,7 @@ public sealed class ServizioApp
     /// L'attivazione, non l'approvazione, le rende operative.</summary>
     public List<Regola> DaApprovare() =>
         Catalogo.Regole.Where(r => r.Giurisdizione == Giurisdizione
-                && r.Stato is StatoEditoriale.Bozza or StatoEditoriale.DaRivedere or StatoEditoriale.Approvata)
+                && r.Stato is StatoEditoriale.Bozza or StatoEditoriale.DaVerificare or StatoEditoriale.Approvata)
             .Where(r => !Catalogo.Regole.Any(x => x.Id == r.Id && x.Versione > r.Versione))
             .ToList();
 
@@ -189,7 +189,7 @@ public sealed class ServizioApp
                 var p = Scadenzario.NuovoTermine(Utente, f.Rif, r.RegolaId, evento, soggetto, nota);
                 // chi ha detto di sì l'ha già conteggiato su questi dati: non si rifà
                 if (p.Istruttoria == StatoIstruttoria.Confermata
-                    && p.Validita == Validita.Ok && p.Calendario == StatoCalendario.Pubblicato)
+                    && p.Validita == Validita.Corrente && p.Calendario == StatoCalendario.Pubblicato)
                     continue;
                 if (p.Istruttoria == StatoIstruttoria.Esclusa)
                     Scadenzario.Riattiva(Utente, p.Id,
