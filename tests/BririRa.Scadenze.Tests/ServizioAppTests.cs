@@ -1,19 +1,9 @@
 namespace BririRa.Scadenze.Tests;
 
-public class ServizioAppTests : IDisposable
+public class ServizioAppTests : ConCartella
 {
-    private readonly string _cartella = Path.Combine(Path.GetTempPath(), "scadenze-test-" + Guid.NewGuid().ToString("N"));
-    public void Dispose() { if (Directory.Exists(_cartella)) Directory.Delete(_cartella, true); }
-
     private static readonly DateOnly Oggi = new(2026, 6, 1);
     private static readonly UdienzaRegistro Trattazione = new(new DateOnly(2026, 9, 15), null, "Udienza di trattazione del 15/09/2026", "TRATTAZIONE");
-
-    private static DatiFascicolo Fascicolo(Sistema s, params UdienzaRegistro[] udienze) =>
-        new(s, "Corte di giustizia tributaria di Roma", "RGR", "100", "2026", "Rossi c. Agenzia", "15/01/2026", udienze);
-
-    private ServizioApp Apri(Sistema s) => new(_cartella, s, "avv");
-
-    private ServizioApp Approvato(Sistema s) { var app = Apri(s); Assert.Empty(app.ApprovaCatalogo()); return app; }
 
     private static int RegoleDiSerie(Sistema s) =>
         (s == Sistema.Ptt ? CatalogoIniziale.Tributario() : CatalogoCivile.Civile()).Regole.Count;
