@@ -173,7 +173,7 @@ public sealed class Evidenza
     {
         var testo = documento.TestoCorrente ?? throw new ErroreScadenze("Documento senza testo letto.");
         int i = testo.Testo.IndexOf(citazione, StringComparison.Ordinal);
-        if (citazione.Length == 0 || i < 0) throw new ErroreScadenze($"Citazione non trovata nel documento ({documento.NomeFile}): \"{citazione}\".");
+        if (i < 0) throw new ErroreScadenze($"Citazione non trovata nel documento ({documento.NomeFile}): \"{citazione}\".");
         return new Evidenza { DocumentoId = documento.Id, VersioneTesto = testo.Versione, Inizio = i,
             Lunghezza = citazione.Length, Citazione = citazione, Metodo = metodo };
     }

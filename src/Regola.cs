@@ -9,8 +9,8 @@ public enum Giurisdizione { Civile, Tributaria }
 public enum TipoFonte { Normativa }
 public enum TipoEvento { Altro, Udienza, Notificazione, Comunicazione, Pubblicazione, Deposito }
 public enum PrecisioneData { Giorno, Ora, OraNoteFuso }
-/// <summary>Chi deve compiere l'atto: la parte assistita (preclusione) o altri (monitoraggio).</summary>
-public enum SoggettoObbligato { NonIndicato, Parte, Giudice }
+/// <summary>Chi deve compiere l'atto; Parte, la parte assistita, rende probabile una preclusione.</summary>
+public enum SoggettoObbligato { NonIndicato, Parte }
 
 /// <summary>DecorrenzaDaFatto e TermineRelativo sono lo stesso vincolo: durata da un evento.</summary>
 public enum TipoVincolo

@@ -107,7 +107,7 @@ public class CatalogoTests
         v2.Versione = 2;
         c.Aggiungi(v2);
         c.Approva("CIV_APPELLO", 2, U, Aut);
-        Assert.Equal([c.Regola("CIV_APPELLO", 1)], c.Attiva("CIV_APPELLO", 2, U, Aut));
+        Assert.Equal([c.Regola("CIV_APPELLO", 1)!], c.Attiva("CIV_APPELLO", 2, U, Aut));
         Assert.Equal(StatoEditoriale.Archiviata, c.Regola("CIV_APPELLO", 1)!.Stato);
         Assert.Same(v2, c.RegolaAttiva("CIV_APPELLO"));
         Assert.Equal(1, c.Copertura()[StatoEditoriale.Attiva]);

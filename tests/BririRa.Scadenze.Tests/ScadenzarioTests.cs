@@ -113,7 +113,10 @@ public class ScadenzarioTests : ConCartella
     {
         FattiCompleti();
         var doc = Documento("Rinvia all'udienza del 20/11/2026 e assegna termine di giorni 60 per le conclusioni.");
-        var p = _s.RegistraEstrazione(U, doc.Id, [Candidato(doc, "assegna termine di giorni 60", vincolo: TipoVincolo.TermineDaAssegnare)]).Single();
+        var candidato = Candidato(doc, "assegna termine di giorni 60", vincolo: TipoVincolo.TermineDaAssegnare);
+        candidato.Obbligato = SoggettoObbligato.Parte;
+        var p = _s.RegistraEstrazione(U, doc.Id, [candidato]).Single();
+        Assert.Equal(TipoProposta.PreclusioneProbabile, p.Tipo);
         _s.ImpostaRegola(U, p.Id, p.Revisione, "CIV_189_CONCLUSIONI");
         Assert.Equal(["durata assegnata"], p.Esito!.DatiMancanti);
         _s.ImpostaDurataAssegnata(U, p.Id, p.Revisione, 60, Evidenza.Trova(doc, "assegna termine di giorni 60", "test"));
