@@ -276,15 +276,10 @@ public sealed class Scadenzario
             Evidenza.Trova(doc, citazione, "inserimento manuale"));
     }
 
-    private static RiferimentoFascicolo RiferimentoDi(Proposta p)
-    {
-        // The archive key has the form system:key, and the key's text up to the first | is passed
-        // as the fourth argument. A key without : or with an unknown system name throws.
-        var i = p.ChiaveArchivio.IndexOf(':');
-        var sistema = Enum.Parse<Sistema>(p.ChiaveArchivio[..i]);
-        var chiave = p.ChiaveArchivio[(i + 1)..];
-        return new RiferimentoFascicolo(sistema, chiave, p.Rg, chiave.Split('|')[0]);
-    }
+    // The archive key has the form system:key, and the key's text up to the first | is passed
+    // as the fourth argument. A key without : or with an unknown system name throws.
+    private static RiferimentoFascicolo RiferimentoDi(Proposta p) =>
+        RiferimentoFascicolo.DaChiaveArchivio(p.ChiaveArchivio, p.Rg);
     /// <summary>Controllo comune a tutte le modifiche di una proposta aperta: scrittura e revisione
     /// osservata (rifiuta se nel frattempo e' cambiata).</summary>
     private Proposta Modificabile(string utente, string id, int revisioneAttesa)
