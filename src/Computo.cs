@@ -32,10 +32,7 @@ public sealed class PoliticaComputo
     {
         if (!SospensioneDefinita) return false;
         var md = d.ToString("MM-dd", CultureInfo.InvariantCulture);
-        // Un periodo a cavallo d'anno (dal > al) comprende la fine e l'inizio dell'anno.
-        return string.CompareOrdinal(SospensioneDal, SospensioneAl) <= 0
-            ? string.CompareOrdinal(md, SospensioneDal) >= 0 && string.CompareOrdinal(md, SospensioneAl) <= 0
-            : string.CompareOrdinal(md, SospensioneDal) >= 0 || string.CompareOrdinal(md, SospensioneAl) <= 0;
+        return string.CompareOrdinal(md, SospensioneDal) >= 0 && string.CompareOrdinal(md, SospensioneAl) <= 0;
     }
 
     public string? CalendarioId { get; set; }
