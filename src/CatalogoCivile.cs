@@ -143,8 +143,8 @@ public static class CatalogoCivile
     }
 
     /// <summary>
-    /// Each call builds a new catalogue with new rules and a new policy. Only Feriale and
-    /// EsclusioniFeriali are shared between calls. Three helpers build the rules: Ritroso counts
+    /// Each call builds a new catalogue with new rules, a new policy and new sources; nothing is
+    /// shared between calls. Three helpers build the rules: Ritroso counts
     /// back from a hearing, Avanti counts forward from an event, and Assegnato leaves the number of
     /// days to the judge's order. Versione2 marks a finished rule as version 2 replacing version 1.
     /// Rule ids are matched as plain text in RitoDi, Serie and Chiavi. A renamed id silently drops
@@ -1579,9 +1579,7 @@ public static class CatalogoCivile
     };
 
     /// <summary>
-    /// Must stay above Feriale and EsclusioniFeriali. Static readonly initializers run in textual
-    /// order, and F reads this field while building those two sources. Moved below them, both
-    /// sources would be stamped with the default DateOnly instead of the consultation day. The same
+    /// F stamps every source with this consultation day. The same
     /// day is also written out by hand in Nir's address, in Preparazione and in the note built by
     /// Regime, so all of them change together.
     /// </summary>
@@ -1595,25 +1593,25 @@ public static class CatalogoCivile
     private static readonly DateOnly Cartabia = new(2023, 3, 1);
 
     /// <summary>
-    /// One shared instance. Base appends it to the sources of every rule built with SecondoFatto,
-    /// so every such rule in every Catalogo returned by Civile points at this same object. A
-    /// property changed on one rule's copy changes for all of them. The act identifier is written
-    /// inline here and in EsclusioniFeriali rather than as a constant with the others.
+    /// A new instance on each use. Base appends it to the sources of every rule built with
+    /// SecondoFatto, so each rule owns its copy and Approva stamps only the catalogue it approves.
+    /// The act identifier is written inline here and in EsclusioniFeriali rather than as a
+    /// constant with the others.
     /// </summary>
-    private static readonly FonteRegola Feriale = F(
+    private static FonteRegola Feriale => F(
         "L. 742/1969, art. 1, comma 1",
         "Il decorso dei termini processuali relativi alle giurisdizioni ordinarie ed a quelle amministrative " +
         "e' sospeso di diritto dal 1 al 31 agosto di ciascun anno, e riprende a decorrere dalla fine del " +
         "periodo di sospensione.", "legge:1969-10-07;742", "1");
 
     /// <summary>
-    /// Also one shared instance, but it is never added automatically: rules list it by hand among
+    /// Also a new instance on each use, but it is never added automatically: rules list it by hand among
     /// their sources. Passing ApplicabilitaSospensione.Esclusa does not add it. Several Esclusa
     /// rules leave it out (condominium, succession, dismissal, mediation, negotiation, postal
     /// notice), so the source list alone does not show whether the suspension is excluded;
     /// Vincolo.Sospensione does.
     /// </summary>
-    private static readonly FonteRegola EsclusioniFeriali = F(
+    private static FonteRegola EsclusioniFeriali => F(
         "L. 742/1969, art. 3; R.D. 12/1941, art. 92",
         "In materia civile, l'articolo 1 non si applica alle cause ed ai procedimenti indicati nell'articolo " +
         "92 dell'ordinamento giudiziario (alimenti, procedimenti cautelari, amministrazione di sostegno, " +

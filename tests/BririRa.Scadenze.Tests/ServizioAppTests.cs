@@ -34,6 +34,18 @@ public class ServizioAppTests : ConCartella
     }
 
     [Fact]
+    public void ApprovareUnaCartellaNonSegnaVerificateLeFontiDiUnAltra()
+    {
+        Approvato(Sistema.Sicid);
+        var altra = Path.Combine(_cartella, "altra");
+        var b = new ServizioApp(altra, Sistema.Sicid, "avv.bianchi");
+        var fonti = () => Catalogo.Carica(Path.Combine(altra, "catalogo-scadenze.json")).Regole.SelectMany(r => r.Fonti);
+        Assert.All(fonti(), f => Assert.Null(f.Revisore));
+        Assert.Empty(b.ApprovaCatalogo());
+        Assert.All(fonti(), f => Assert.Equal("avv.bianchi", f.Revisore));
+    }
+
+    [Fact]
     public void AllineareLeUdienzeProponeITerminiAutomaticiEContestaLUdienzaSparita()
     {
         var app = Approvato(Sistema.Ptt);
