@@ -26,7 +26,8 @@ namespace BririRa.Scadenze
             esito.Regola = r.Chiave;
             esito.ImprontaRegola = r.ImprontaContenuto;
             // Impronta inclusiva: include l'impronta della regola, politica, calendario,
-            // approvazione della politica, evento, durata, data prescritta, fatti e versione del motore.
+            // approvazione della politica, evento, durata, data prescritta, fatti, scadenza della
+            // regola-base e versione del motore.
             esito.ImprontaInput = Json.Impronta(new
             {
                 Regola = r.ImprontaContenuto,
@@ -36,6 +37,7 @@ namespace BririRa.Scadenze
                 Evento = dati.Evento is { } ev ? new { ev.Id, ev.Tipo, ev.Soggetto, ev.Data, ev.Ora, ev.Fuso, ev.Verifica } : null,
                 DurataAssegnata = dati.DurataAssegnata,
                 DataPrescritta = dati.DataPrescritta,
+                ScadenzaBase = r.Vincolo.DipendeDaRegola is { } dip ? scadenzaDi?.Invoke(dip) : null,
                 // ordine stabile per chiave: l'impronta non dipende dall'ordine con cui i fatti
                 // sono stati letti o costruiti
                 Fatti = dati.Fatti.Valori.OrderBy(k => k.Key, StringComparer.OrdinalIgnoreCase).ToList(),
@@ -86,8 +88,8 @@ namespace BririRa.Scadenze
             // Dipendenze tra regole: ciclo -> bloccato; prerequisito assente -> bloccato.
             if (r.Vincolo.DipendeDaRegola != null)
             {
-                // The cycle check runs before scadenzaDi is called, so a circular chain is
-                // reported as such and never looked up.
+                // The cycle check runs before scadenzaDi is called here, so a circular chain is
+                // reported as such and never counted from.
                 var ciclo = _catalogo.CicloDa(r);
                 if (ciclo != null)
                     return EsitoCalcolo.Blocca(r,
@@ -394,8 +396,9 @@ namespace BririRa.Scadenze
                 if (sospensione)
                 {
                     // Sospensione dentro i mesi: aggiungi i giorni caduti nel periodo fino a un
-                    // punto fisso.
-                    for (int iter = 0; ; iter++)
+                    // punto fisso. The reference date is outside the suspension (checked above), so
+                    // every year has a day that stops the extension and the loop ends.
+                    while (true)
                     {
                         int agg = 0;
                         // Counts suspended days from the day after the reference date up to and
@@ -403,7 +406,7 @@ namespace BririRa.Scadenze
                         for (var g = riferimento.AddDays(1); g <= scadenza; g = g.AddDays(1))
                             if (p.InSospensione(g)) agg++;
                         var futura = arrivoMesi.AddDays(agg);
-                        if (futura == scadenza || iter > 5) { if (agg > 0) passi.Add($"Sospensione: aggiunti {agg} giorni caduti nel periodo: {scadenza:dd/MM/yyyy}."); break; }
+                        if (futura == scadenza) { if (agg > 0) passi.Add($"Sospensione: aggiunti {agg} giorni caduti nel periodo: {scadenza:dd/MM/yyyy}."); break; }
                         scadenza = futura;
                     }
                     // After the extension, a date inside the suspension is refused instead of

@@ -58,6 +58,8 @@ public class MotoreTests
         var pubblicazione = Evento(TipoEvento.Pubblicazione, new(2026, 3, 10));
         Assert.Equal(new DateOnly(2026, 10, 12), Data(lungo, Dati(pubblicazione, "si")));
         Assert.Equal(new DateOnly(2026, 9, 10), Data(lungo, Dati(pubblicazione, "no")));
+        // arrivo al 05/08: la sospensione porta al 05/09, sabato, prorogato al lunedi'
+        Assert.Equal(new DateOnly(2026, 9, 7), Data(lungo, Dati(Evento(TipoEvento.Pubblicazione, new(2026, 2, 5)), "si")));
 
         Assert.Equal(new DateOnly(2026, 10, 30), Data(Attiva("CIV_COMPARIRE"), Dati(Evento(TipoEvento.Udienza, new(2027, 3, 1)), "no")));
         var memoria = Attiva("CIV_MEMORIA_171TER_1", v => v.Sospensione = ApplicabilitaSospensione.Applicabile);
@@ -146,5 +148,8 @@ public class MotoreTests
         Assert.Equal(Impronta(primo), Impronta(inverso));
         Assert.NotEqual(Impronta(primo), Impronta(Dati(Evento(TipoEvento.Notificazione, new(2026, 7, 21)))));
         Assert.NotEqual(Impronta(primo), Impronta(Dati(Evento(TipoEvento.Notificazione, new(2026, 7, 20)), "no")));
+        var dipendente = Attiva("CIV_APPELLO", v => v.DipendeDaRegola = "CIV_CASSAZIONE");
+        Assert.NotEqual(_motore.Calcola(dipendente, Dati(null), _ => new DateOnly(2026, 6, 15)).ImprontaInput,
+            _motore.Calcola(dipendente, Dati(null), _ => new DateOnly(2026, 6, 16)).ImprontaInput);
     }
 }
