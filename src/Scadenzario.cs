@@ -388,10 +388,10 @@ public sealed class Scadenzario
     /// conflitto e si ricalcolano: non restano bloccate da un conflitto che non esiste piu'.</summary>
     private void RisolviConflittiDopoEsclusione(Proposta esclusa, string utente)
     {
-        // Siblings match by trimmed activity ignoring case. A sibling stays in conflict while any
-        // other open sibling has a different prescribed date.
+        // Open siblings match by trimmed activity ignoring case; excluded ones stay excluded. A
+        // sibling stays in conflict while any other open sibling has a different prescribed date.
         foreach (var p in archivio.Proposte.Where(x => x.ChiaveArchivio == esclusa.ChiaveArchivio
-                     && x.Id != esclusa.Id && x.Conflitti.Count > 0
+                     && x.Id != esclusa.Id && x.Conflitti.Count > 0 && x.Aperta
                      && x.Attivita.Trim().Equals(esclusa.Attivita.Trim(), StringComparison.OrdinalIgnoreCase)))
         {
             if (archivio.Proposte.Count(x => x.ChiaveArchivio == p.ChiaveArchivio && x.Aperta

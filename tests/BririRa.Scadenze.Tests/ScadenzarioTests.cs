@@ -72,6 +72,8 @@ public class ScadenzarioTests : ConCartella
         _s.Rivedi(U, seconda.Id, seconda.Revisione, Decisione.Escludi, "data letta male");
         Assert.Empty(prima.Conflitti);
         Assert.NotEqual(StatoIstruttoria.InConflitto, prima.Istruttoria);
+        _s.Rivedi(U, prima.Id, prima.Revisione, Decisione.Escludi, "non dovuto");
+        Assert.Equal(StatoIstruttoria.Esclusa, seconda.Istruttoria);
     }
 
     [Fact]
