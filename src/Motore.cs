@@ -94,8 +94,7 @@ namespace BririRa.Scadenze
                 if (ciclo != null)
                     return EsitoCalcolo.Blocca(r,
                         "Dipendenza circolare tra regole: " + string.Join(" -> ", ciclo));
-                var base_ = scadenzaDi?.Invoke(r.Vincolo.DipendeDaRegola);
-                if (base_ is null)
+                if (scadenzaDi?.Invoke(r.Vincolo.DipendeDaRegola) is null)
                     return EsitoCalcolo.Blocca(r,
                         $"Manca la scadenza confermata della regola {r.Vincolo.DipendeDaRegola} da cui questa dipende.",
                         $"scadenza:{r.Vincolo.DipendeDaRegola}");
@@ -210,9 +209,8 @@ namespace BririRa.Scadenze
             if (vinc.DipendeDaRegola != null)
             {
                 // Regola a dipendenza: il dies a quo e' la scadenza confermata della regola-base
-                var baseS = scadenzaDi!(vinc.DipendeDaRegola)!.Value;
-                dies = baseS;
-                preamboloDecorrenza.Add($"Decorrenza: scadenza confermata della regola {vinc.DipendeDaRegola}, {baseS:dd/MM/yyyy}.");
+                dies = scadenzaDi!(vinc.DipendeDaRegola)!.Value;
+                preamboloDecorrenza.Add($"Decorrenza: scadenza confermata della regola {vinc.DipendeDaRegola}, {dies:dd/MM/yyyy}.");
             }
             else
             {
@@ -314,7 +312,7 @@ namespace BririRa.Scadenze
         {
             // Captures passi as a variable, so after the next line every refusal returns the steps
             // gathered so far, including the start-date lines built by the caller.
-            EsitoCalcolo No(string k) => new EsitoCalcolo { Stato = StatoCalcolo.NonSupportato, Motivi = new List<string> { k }, Passi = passi };
+            EsitoCalcolo No(string motivo) => new EsitoCalcolo { Stato = StatoCalcolo.NonSupportato, Motivi = new List<string> { motivo }, Passi = passi };
             passi ??= new List<string>();
             bool aRitroso = direzione == Direzione.Indietro;
             int segno = aRitroso ? -1 : 1;
@@ -450,7 +448,7 @@ namespace BririRa.Scadenze
             // Proroga: solo in avanti. A ritroso la regola e' di segno opposto (anticipo),
             // secondo la politica.
             if (cal != null && !cal.Copre(scadenza)) return No($"Il calendario {cal.Chiave} non copre l'anno {scadenza.Year}.");
-            int retro = 0;
+            int spostamenti = 0;
             if (!aRitroso)
             {
                 // Moves the date forward one day while it is a holiday or a Saturday, as the
@@ -463,7 +461,7 @@ namespace BririRa.Scadenze
                     scadenza = scadenza.AddDays(1);
                     if (!cal.Copre(scadenza)) return No($"Il calendario {cal.Chiave} non copre l'anno {scadenza.Year}.");
                     passi.Add($"{prec:dd/MM/yyyy} {Giorno(prec, cal)}: proroga al {scadenza:dd/MM/yyyy}.");
-                    if (++retro > 30) return No("Proroga oltre 30 giorni: calendario incoerente.");
+                    if (++spostamenti > 30) return No("Proroga oltre 30 giorni: calendario incoerente.");
                 }
                 if (sospensione && p.InSospensione(scadenza))
                     return No("La proroga fa cadere la scadenza nella sospensione: caso non supportato dal motore.");
@@ -480,7 +478,7 @@ namespace BririRa.Scadenze
                     scadenza = scadenza.AddDays(-1);
                     if (!cal.Copre(scadenza)) return No($"Il calendario {cal.Chiave} non copre l'anno {scadenza.Year}.");
                     passi.Add($"{prec:dd/MM/yyyy} {Giorno(prec, cal)}: termine a ritroso anticipato al {scadenza:dd/MM/yyyy} (politica {p.Chiave}).");
-                    if (++retro > 30) return No("Anticipo oltre 30 giorni: calendario incoerente.");
+                    if (++spostamenti > 30) return No("Anticipo oltre 30 giorni: calendario incoerente.");
                 }
                 if (sospensione && p.InSospensione(scadenza))
                     return No("L'anticipo fa cadere la scadenza nella sospensione: caso non supportato dal motore.");
