@@ -10,9 +10,8 @@ public sealed class Scadenzario
     private readonly Motore motore;
 
     /// <summary>
-    /// Registry-verified events carry a VerificatoDa that begins with this text. AggiornaDaUdienze
-    /// writes the same words as a literal and later matches them by prefix, so the two must stay
-    /// equal.
+    /// Registry-verified events carry a VerificatoDa that begins with this text: AggiornaDaUdienze
+    /// writes it and later matches it by prefix.
     /// </summary>
     public const string VerificaRegistro = "registro ufficiale";
     public Scadenzario(ArchivioScadenze archivio, Catalogo catalogo, IAutorizzazioni aut,
@@ -32,7 +31,7 @@ public sealed class Scadenzario
     { if (!aut.PuoLeggere(utente, chiave)) throw new ErroreScadenze("Accesso al fascicolo non autorizzato."); }
     private void Scrivere(string utente, string chiave)
     { if (!aut.PuoConfermare(utente, chiave)) throw new ErroreScadenze("Operazione sul fascicolo non autorizzata."); }
-    private Proposta P(string utente, string id, bool scrittura = true)
+    private Proposta Trova(string utente, string id, bool scrittura = true)
     {
         var p = archivio.Proposte.FirstOrDefault(x => x.Id == id) ?? throw new ErroreScadenze("Proposta non trovata.");
         if (scrittura) Scrivere(utente, p.ChiaveArchivio); else Leggere(utente, p.ChiaveArchivio);
@@ -67,13 +66,13 @@ public sealed class Scadenzario
                 Percorso = percorso, Impronta = impronta, Provenienza = provenienza, AcquisitoIl = Adesso };
             archivio.Documenti.Add(doc);
         }
-        var i = Json.Sha256(testo);
+        var improntaTesto = Json.Sha256(testo);
         // A new text version is added only when the text hash or the reading outcome changes. With
         // no text yet, the null-conditional comparison is already true, so the second test never
         // runs on null. Versions count from 1 and follow the list length.
-        if (doc.TestoCorrente?.Impronta != i || doc.TestoCorrente.Lettura != lettura)
+        if (doc.TestoCorrente?.Impronta != improntaTesto || doc.TestoCorrente.Lettura != lettura)
             doc.Testi.Add(new VersioneTesto { Versione = doc.Testi.Count + 1, Testo = testo,
-                Lettura = lettura, Ocr = ocr, Metodo = metodo, Impronta = i });
+                Lettura = lettura, Ocr = ocr, Metodo = metodo, Impronta = improntaTesto });
         return (doc, nuovo);
     }
     private DocumentoAcquisito Doc(string id) =>
@@ -284,7 +283,7 @@ public sealed class Scadenzario
     /// osservata (rifiuta se nel frattempo e' cambiata).</summary>
     private Proposta Modificabile(string utente, string id, int revisioneAttesa)
     {
-        var p = P(utente, id);
+        var p = Trova(utente, id);
         // Optimistic concurrency: the caller supplies the revision it saw, and any change since
         // then rejects the edit.
         if (p.Revisione != revisioneAttesa)
@@ -358,7 +357,7 @@ public sealed class Scadenzario
     // ---------------- istruttoria e revisione ----------------
     public void Rivedi(string utente, string propostaId, int revisioneAttesa, Decisione decisione, string motivo = "")
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         if (p.Revisione != revisioneAttesa)
             throw new ErroreScadenze($"La proposta e' cambiata (revisione {p.Revisione}, vista {revisioneAttesa}): ricaricare e rivedere.");
         // Exclusion is allowed from any state, even confirmed or under review. Only confirmation
@@ -406,7 +405,7 @@ public sealed class Scadenzario
     public void CorreggiManualmente(string utente, string propostaId, int revisioneAttesa,
                                     DateOnly nuovaData, string motivazione)
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         if (p.Revisione != revisioneAttesa) throw new ErroreScadenze("La proposta e' cambiata: ricaricare e rivedere.");
         if (string.IsNullOrWhiteSpace(motivazione)) throw new ErroreScadenze("La correzione manuale richiede una motivazione.");
         // ValoreOriginale is the calculated date, not an earlier correction.
@@ -439,7 +438,7 @@ public sealed class Scadenzario
     /// <summary>Un adempimento svolto resta nel fascicolo: prova o nota, senza cancellare il termine.</summary>
     public void SegnaEseguita(string utente, string propostaId, string provaONota)
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         if (string.IsNullOrWhiteSpace(provaONota)) throw new ErroreScadenze("Indicare la prova o la nota dell'adempimento.");
         // There is no revision check or bump: recording execution leaves the deadline as it is.
         p.Esecuzione = StatoEsecuzione.Eseguita; p.EsecuzioneNota = provaONota;
@@ -537,7 +536,7 @@ public sealed class Scadenzario
     }
     public void Riattiva(string utente, string propostaId, string motivo)
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         // Only excluded proposals are reactivated; any other call does nothing.
         if (p.Istruttoria != StatoIstruttoria.Esclusa) return;
         p.Istruttoria = StatoIstruttoria.Estratta; p.Validita = Validita.Corrente; p.Revisione++;
@@ -547,7 +546,7 @@ public sealed class Scadenzario
     /// <summary>Ricalcolo manuale sulla configurazione attiva: audit tecnico, non automatico.</summary>
     public void Ricalcola(string utente, string propostaId)
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         if (p.Istruttoria == StatoIstruttoria.Esclusa) throw new ErroreScadenze("Proposta esclusa.");
         // The previous result and confirmation are written to history before they are cleared.
         Annota(p, utente, "ricalcolo", $"Esito precedente: {p.Esito?.Stato} {p.Data:dd/MM/yyyy} con {p.Esito?.Regola}, impronta {p.Esito?.ImprontaInput}."
@@ -563,7 +562,7 @@ public sealed class Scadenzario
     // ---------------- agenda ----------------
     public bool Pubblica(string utente, string propostaId, ICalendarioDestinazione cal)
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         if (p.Istruttoria != StatoIstruttoria.Confermata || p.Validita != Validita.Corrente)
             throw new ErroreScadenze("Si pubblicano solo proposte confermate e correnti.");
         if (p.Data is not { } data) throw new ErroreScadenze("Proposta senza data: e' un'attivita' da seguire, non un evento di calendario.");
@@ -611,7 +610,7 @@ public sealed class Scadenzario
     /// <summary>Togliere dall'agenda e' un atto dello studio, sempre con motivo.</summary>
     public void TogliDallAgenda(string utente, string propostaId, ICalendarioDestinazione cal, string motivo)
     {
-        var p = P(utente, propostaId);
+        var p = Trova(utente, propostaId);
         if (string.IsNullOrWhiteSpace(motivo)) throw new ErroreScadenze("Indicare il motivo.");
         // The remote entry is removed before the local state changes. If Elimina throws, the
         // proposal still reads as published.
@@ -660,7 +659,7 @@ public sealed class Scadenzario
             // verified by someone else keeps that verifier, so the contestation pass below never
             // touches it.
             if (ev.Verifica == StatoVerificaEvento.DaVerificare)
-            { ev.Verifica = StatoVerificaEvento.Verificato; ev.VerificatoDa = "registro ufficiale (" + provenienza + ")"; ev.VerificatoIl = Adesso; }
+            { ev.Verifica = StatoVerificaEvento.Verificato; ev.VerificatoDa = VerificaRegistro + " (" + provenienza + ")"; ev.VerificatoIl = Adesso; }
             foreach (var r in regole)
             {
                 // There is one proposal per rule and hearing event. Existing ones are returned in

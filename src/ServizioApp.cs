@@ -142,18 +142,18 @@ public sealed class ServizioApp
         // The preview works on a throwaway archive and Scadenzario, so the real archive gets no
         // proposals from it.
         var tmp = new ArchivioScadenze();
-        var f0 = new FattiFascicolo();
-        if (Archivio.Fatti.TryGetValue(f.Rif.ChiaveArchivio, out var giá))
-            foreach (var (k, v) in giá.Valori) f0.Valori[k] = v;
+        var fattiAnteprima = new FattiFascicolo();
+        if (Archivio.Fatti.TryGetValue(f.Rif.ChiaveArchivio, out var salvati))
+            foreach (var (k, v) in salvati.Valori) fattiAnteprima.Valori[k] = v;
         // Facts passed by the caller override the stored ones. The filing date from the case file
         // is used only when neither source has one.
-        foreach (var (k, v) in fatti) f0.Valori[k] = v;
-        if (f0["data_iscrizione"] == null)
+        foreach (var (k, v) in fatti) fattiAnteprima.Valori[k] = v;
+        if (fattiAnteprima["data_iscrizione"] == null)
         {
             var iscr = Iscrizione(f);
-            if (iscr != null) f0.Valori["data_iscrizione"] = iscr;
+            if (iscr != null) fattiAnteprima.Valori["data_iscrizione"] = iscr;
         }
-        tmp.Fatti[f.Rif.ChiaveArchivio] = f0;
+        tmp.Fatti[f.Rif.ChiaveArchivio] = fattiAnteprima;
         var s = new Scadenzario(tmp, Catalogo, Aut);
         var lista = new List<Proposta>();
         foreach (var r in richieste)
@@ -177,7 +177,7 @@ public sealed class ServizioApp
         // Facts are stored before the terms are created so that the calculation sees them. Because
         // of this order, the case-file filing date only fills a gap.
         foreach (var (k, v) in fatti) Scadenzario.ImpostaFatto(Utente, f.Rif, k, v);
-        if (!Archivio.Fatti.TryGetValue(f.Rif.ChiaveArchivio, out var giá) || giá["data_iscrizione"] == null)
+        if (!Archivio.Fatti.TryGetValue(f.Rif.ChiaveArchivio, out var salvati) || salvati["data_iscrizione"] == null)
         {
             var iscr = Iscrizione(f);
             if (iscr != null) Scadenzario.ImpostaFatto(Utente, f.Rif, "data_iscrizione", iscr);
@@ -223,12 +223,11 @@ public sealed class ServizioApp
 
     public int DaConfermare(DateOnly oggi)
     {
-        var stato = Utente;
         // A null date fails the comparison with today, so undated proposals are not counted. So
         // are past ones and those whose archive key lacks this system's prefix.
-        return Scadenzario.CodaDaConfermare(stato, oggi, 10)
-            .Count(x => x.Item1.Istruttoria == StatoIstruttoria.ProntaPerRevisione
-                        && x.Item1.ChiaveArchivio.StartsWith(Sistema + ":")
-                        && x.Item1.Data >= oggi);
+        return Scadenzario.CodaDaConfermare(Utente, oggi, 10)
+            .Count(x => x.proposta.Istruttoria == StatoIstruttoria.ProntaPerRevisione
+                        && x.proposta.ChiaveArchivio.StartsWith(Sistema + ":")
+                        && x.proposta.Data >= oggi);
     }
 }
