@@ -1,7 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
-
 namespace BririRa.Scadenze;
 
 /// <summary>
@@ -1414,7 +1410,7 @@ public static class CatalogoCivile
         Id = id, Titolo = titolo, NomeAgenda = nome, Codice = codice, Giurisdizione = Giurisdizione.Civile,
         Stato = StatoEditoriale.DaVerificare, AutomaticaDaUdienza = false,
         // Secondo fatto: si aggiunge la fonte della sospensione feriale.
-        Fonti = [.. fonti, .. sospensione == ApplicabilitaSospensione.SecondoFatto ? new[] { Feriale } : (IEnumerable<FonteRegola>)[]],
+        Fonti = [.. fonti, .. sospensione == ApplicabilitaSospensione.SecondoFatto ? new[] { Feriale } : []],
         Condizioni = [.. condizioni ?? []],
         QuestioniAperte = [.. QuestioniComuni, questione]
     };
@@ -1547,7 +1543,7 @@ public static class CatalogoCivile
         EscludeGiornoIniziale = true, ProrogaFestivo = true, ProrogaSabato = true,
         SospensioneDal = "08-01", SospensioneAl = "08-31", Mesi = PoliticaMesi.StessoGiornoOUltimoDelMese,
         MesiAggiungonoSospensione = true, ARitroso = true, FestivoARitroso = FestivoARitroso.Anticipa,
-        SabatoARitroso = true, CalendarioId = "IT_FESTIVI", CalendarioVersione = 1,
+        SabatoARitroso = true, CalendarioId = CatalogoIniziale.CalendarioId, CalendarioVersione = 1,
         Note = "Art. 155 c.p.c.: \"Nel computo dei termini a giorni o ad ore, si escludono il giorno o l'ora "
              + "iniziali. Per il computo dei termini a mesi o ad anni, si osserva il calendario comune. I giorni "
              + "festivi si computano nel termine. Se il giorno di scadenza e' festivo, la scadenza e' prorogata "
