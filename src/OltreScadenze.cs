@@ -5,15 +5,15 @@ namespace BririRa.Scadenze;
 
 /*
  * ═══════════════════════════════════════════════════════════════════════
- * OLTRESCADENZE — la lente aggiuntiva del Piano 22, assemblata
+ * OLTRESCADENZE — la lente aggiuntiva, assemblata
  * ═══════════════════════════════════════════════════════════════════════
  *
  * Quattro lenti, nessuna nuova, nessuna riscrittura:
  *
- *   dove (provenienza)  ←  §5 ArchivioScadenze esteso, §6 PropostaRegola
- *   come (motore)       →  §6 bis SorgenteDati :: CalcolatoreGiudiziario
- *   quando (calendario) →  ICalendario esterno, adattatori, esportazione pura
- *   chi  (persone)      →  originario = accesso a MissioneGiudiziaria
+ *   dove (provenienza)  ←  ArchivioScadenze, Proposta
+ *   come (motore)       →  Motore
+ *   quando (calendario) →  ICalendarioDestinazione esterno, adattatori, esportazione pura
+ *   chi  (persone)      →  originario = accesso al fascicolo
  *                          proposta/revisione = qualsiasi operatore del gruppo
  *                          conferma = attore umano autorizzato del gruppo
  *                          regole globali = titolare/coordinatore
@@ -47,7 +47,7 @@ public sealed class VoceAgenda
     /// <summary>Chiave-fascicolo del nuovo modello.</summary>
     public string    ChiaveArchivio { get; set; } = "";
     public string    ChiaveFascicolo { get; set; } = "";
-    /// <summary>Famiglia professionale (§6.3); valori consigliati: giudiziario/amministrativo/fiscale/previdenziale/HR/compliance/PNRR. Il valore è dichiarativo e non è un enum chiuso.</summary>
+    /// <summary>Famiglia professionale; valori consigliati: giudiziario/amministrativo/fiscale/previdenziale/HR/compliance/PNRR. Il valore è dichiarativo e non è un enum chiuso.</summary>
     public string    Attivita      { get; set; } = "";
     public Sistema   Sistema       { get; set; }
     public string    NomeBreve     { get; set; } = "";
